@@ -15,7 +15,7 @@ public class AlphaEvent : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType)
 	{
-		if (eventType == EventTypes.UNDEFINED) return;
+		if (eventType == EventTypes.NONE) return;
 		
 		if(fadeInTrigger == eventType && !block){
 			state = 1;

@@ -12,7 +12,7 @@ public class AnimationEvent : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType)
 	{
-		if (eventType == EventTypes.UNDEFINED) return;
+		if (eventType == EventTypes.NONE) return;
 		
 		// Stop before Play restarts "idle" from the start even if it is already playing.
 		if(trigger == eventType && !block)

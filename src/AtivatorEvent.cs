@@ -6,7 +6,7 @@ public class AtivatorEvent : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType)
 	{
-		if (eventType == EventTypes.UNDEFINED) return;
+		if (eventType == EventTypes.NONE) return;
 		// If eventOn equals eventOff, on wins.
 		if(eventOn == eventType){
 			gameObject.active = true;

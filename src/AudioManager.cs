@@ -8,6 +8,12 @@ public class AudioManagerClip{
 	public AudioType audioType;
 	
 }
+public class MyAudioSource{
+	public AudioSource source;
+	public AudioFalow audioFalow;
+	public AudioType audioType;
+	public float baseVolume;
+}
 public class AudioManager : MonoBehaviour {
 	
 	

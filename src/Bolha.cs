@@ -13,7 +13,7 @@ public class Bolha : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType)
 	{
-		if (eventType == EventTypes.UNDEFINED) return;
+		if (eventType == EventTypes.NONE) return;
 		
 		if(eventTrigger == eventType){
 			

@@ -141,7 +141,7 @@ public class CamControl : MonoBehaviour
     }
 
     public void EventListener(EventTypes eventType) {
-        if (eventType == EventTypes.NULL)
+        if (eventType == EventTypes.NONE)
             return;
         switch (eventType) {
             case EventTypes.START:

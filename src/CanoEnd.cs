@@ -85,7 +85,7 @@ public class CanoEnd : MonoBehaviour {
     }
 
     public void EventListener(EventTypes eventType) {
-        if (eventType == EventTypes.NULL)
+        if (eventType == EventTypes.NONE)
             return;
         if (eventType == EventTypes.ABRE_TAMPA) {
             // A zero-delay Invoke runs the sequence later, outside this event dispatch.

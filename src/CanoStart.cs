@@ -25,7 +25,7 @@ public class CanoStart : MonoBehaviour {
     bool ligado;
     
     public void EventListener(EventTypes eventType) {
-        if (eventType == EventTypes.NULL)
+        if (eventType == EventTypes.NONE)
             return;
         if (eventType == EventTypes.PAUSE_CLOSED) {
             enabled = true;

@@ -12,7 +12,7 @@ public class ChangePhysicsEvent : MonoBehaviour {
 	/// collider using it is affected.
 	/// </summary>
 	public void EventListener(EventTypes eventType) {
-        if (eventType == EventTypes.NULL)
+        if (eventType == EventTypes.NONE)
             return;
         if (eventTrigger == eventType) {
 			worldMaterial.dynamicFriction = friction;

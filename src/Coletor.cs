@@ -23,7 +23,7 @@ public class Coletor : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType){
 		
-		if( eventType == EventTypes.ERROR ){
+		if( eventType == EventTypes.NONE ){
 			return;
 		}
 		

@@ -6,7 +6,7 @@ public class DestroyEvent : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType){
 		
-		if( eventType == EventTypes.ERROR ){
+		if( eventType == EventTypes.NONE ){
 			return;
 		}
 		

@@ -22,7 +22,7 @@ public class EnemyMovement : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType){
 		
-		if( eventType == EventTypes.ERROR ){
+		if( eventType == EventTypes.NONE ){
 			return;
 		}
 		

@@ -17,7 +17,7 @@ public class ExplodePlump : MonoBehaviour {
 	
 	public void EventListener(EventTypes eventType){
 		
-		if( eventType == EventTypes.ERROR ){
+		if( eventType == EventTypes.NONE ){
 			return;
 		}
 		

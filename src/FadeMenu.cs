@@ -1,5 +1,4 @@
 using UnityEngine;
-public delegate void FadeMenuHandler(float speed);
 /// <summary>
 /// Fades the menu in from black on start and back out when FADEOUT is called.
 /// </summary>
