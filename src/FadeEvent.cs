@@ -19,9 +19,11 @@ public class FadeEvent : MonoBehaviour {
 
 		if(fadeInTrigger == eventType){
 			state = 1;
+			fadeTimer = 0;
 			fade.enabled = true;
 		}else if(fadeOutTrigger == eventType){
 			state = 2;
+			fadeTimer = 0;
 		}
 	}
 	// Use this for initialization
@@ -31,8 +33,8 @@ public class FadeEvent : MonoBehaviour {
 	
 	private bool SetFadeAlpha(float alpha){
 		fadeTimer += Time.deltaTime * fadeSpeed;
-		// Lerps from the alpha reached by the last finished fade; fadeTimer is never reset here,
-		// so after one fade completes the next one jumps straight to its end.
+		// Lerps from the alpha reached by the last finished fade; each trigger starts fadeTimer
+		// from 0.
 		fade.material.color = Color.Lerp(new Color(0,0,0,fadeLastAlpha), new Color(0,0,0,alpha), fadeTimer);
 		return fadeTimer >= 1;
 	}

@@ -15,6 +15,7 @@ public class FadeMenu : MonoBehaviour {
 		musicBKG.Play();
 		fade.enabled = true;
 		FADEOUT =new FadeMenuHandler(FadeOut);
+		NEXTLEVEL =new FadeMenuHandler(FadeOut);
 		stateOut = false;
 	}
 

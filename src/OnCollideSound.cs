@@ -15,7 +15,7 @@ public class OnCollideSound : MonoBehaviour {
 		
 	void OnCollisionEnter2D( Collision2D collision) {
 		// A negative dot means the body now moves against its recent path, so it bounced.
-		if ( Vector3.Dot( (transform.position - lastPos).normalized, rigidbody.velocity.normalized ) < 0) { // if we're bouncing
+		if ( Vector3.Dot( (transform.position - lastPos).normalized, rigidbody2D.velocity.normalized ) < 0) { // if we're bouncing
 			// Compared with the squared distance, so 2.0 means about 1.41 units.
 			if ( (transform.position - lastPos).sqrMagnitude > triggerMagnitude ) {
 					GameObject newGuy = ( GameObject)Instantiate( collisionSoundPrefab, collision.contacts[0].point, transform.rotation);
