@@ -1,27 +1,75 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using Xunit;
 
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>A fresh player for each test: no scenes, objects or saved prefs, the scripts' statics as at launch.</summary>
 static class World
 {
-    /// <summary>Returns what the host prints from now on.</summary>
-    public static StringWriter Start()
+    static StringWriter printed;
+
+    /// <summary>Starts with no gravity, so that bodies of a built scene stay where they are put.</summary>
+    public static void Start()
     {
         Host.Reset();
+        Physics2D.gravity = Vector2.zero;
+        Screen.width = 1024;
+        Screen.height = 768;
         PlayerPrefs.DeleteAll();
         GameGUI.GAME_EVENT = null;
         GameGUI.LEVEL_STARTED = GameGUI.TIMER_PAUSED = false;
+        GameGUI.AUDIO_ON = GameGUI.MUSIC_ON = true;
+        GameGUI.score = 0;
         Candy.nCandy = Candy.currentNCandy = 0;
         CamControl.TAMPA = 0;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        return printed;
+        Console.SetOut(printed = new StringWriter());
     }
 
-    public static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
+    /// <summary>Starts, registers the example's scenes and loads one.</summary>
+    public static void Load(string scene)
+    {
+        Start();
+        Scenes.Register();
+        Application.LoadLevel(scene);
+        Host.Frame(1 / 60f);
+    }
+
+    /// <summary>Registers Level3 to Level19, then "Menu 1" and "Menu 2", after the example's scenes.</summary>
+    public static void MoreLevels()
+    {
+        for (int i = 3; i < 20; i++) Host.AddScene("Level" + i, Scenes.Level);
+        Host.AddScene("Menu 1", () => { });
+        Host.AddScene("Menu 2", () => { });
+    }
+
+    public static string[] Lines => printed.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => l.TrimEnd('\r')).ToArray();
+    public static int Count(string line) => Lines.Count(l => l == line);
+
+    /// <summary>Asserts that these lines were printed in this order, others between them.</summary>
+    public static void Printed(params string[] expected)
+    {
+        int at = 0;
+        foreach (string line in expected)
+        {
+            at = Array.IndexOf(Lines, line, at);
+            Assert.True(at >= 0, "not printed in order: " + line);
+        }
+    }
+
+    public static GameObject Find(string name) => Host.objects.First(o => o.name == name);
+    public static int Found(string name) => Host.objects.Count(o => o.name == name);
+
+    public static Transform Point(string name, float x = 0, float y = 0)
+    {
+        var t = new GameObject(name).transform;
+        t.position = new Vector3(x, y, 0);
+        return t;
+    }
+
+    public static T Add<T>(string name, float x = 0, float y = 0) where T : Component, new() => Point(name, x, y).gameObject.AddComponent<T>();
 
     public static AudioManager Audio(params string[] ids)
     {
@@ -32,4 +80,27 @@ static class World
         });
         return manager;
     }
+
+    /// <summary>The player's body: tagged "Player", with its Coletor.</summary>
+    public static Rigidbody2D Body(float x = 0, float y = 0)
+    {
+        var body = Add<Rigidbody2D>("Plump", x, y);
+        body.tag = "Player";
+        body.gameObject.AddComponent<CircleCollider2D>();
+        body.gameObject.AddComponent<Coletor>().particulasMola = body.gameObject.AddComponent<ParticleEmitter>();
+        return body;
+    }
+
+    public static T Trigger<T>(string tag, float x, float y) where T : Collider2D, new()
+    {
+        var trigger = Add<T>(tag, x, y);
+        trigger.tag = tag;
+        trigger.isTrigger = true;
+        return trigger;
+    }
+
+    public static HitCurve[] Bounce() => new[]
+    {
+        new HitCurve { curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 0.5f), new Keyframe(1, 0)), eixos = Vector3.one }
+    };
 }

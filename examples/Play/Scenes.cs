@@ -61,7 +61,7 @@ public static class Scenes
         return Camera;
     }
 
-    static void Menu()
+    public static void Menu()
     {
         Add<EventPrinter>("Events");
         var camera = MakeCamera();
@@ -101,7 +101,7 @@ public static class Scenes
 
     static readonly string[] clipIds = { "music", "mola", "mordida", "cano", "coins", "star", "explode", "impact", "metal" };
 
-    static void Level()
+    public static void Level()
     {
         Add<EventPrinter>("Events");
         var audio = Add<AudioManager>("AudioManager");

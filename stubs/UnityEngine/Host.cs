@@ -9,6 +9,8 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace UnityEngine
 {
     public static class Host
