@@ -27,3 +27,51 @@ public class BounceTests
         Assert.Equal(wall.transform.position.x + 0.5f, spawned.position.x, 3);
     }
 }
+
+public class KnockTests
+{
+    [Fact]
+    public void ASpeedPadSetsTheSpeedTo14AndRaisesMola()
+    {
+        World.Start();
+        var body = World.Body();
+        World.Add<BoxCollider2D>("Pad", 1.2f, 0).tag = "speedUp";
+        body.velocity = new Vector2(5, 0);
+        Host.Frame(1 / 60f);
+        var events = new System.Collections.Generic.List<EventTypes>();
+        GameGUI.GAME_EVENT += events.Add;
+        Host.Run(0.05f);
+        Assert.Equal(14, body.velocity.magnitude, 3);
+        Assert.Contains(EventTypes.MOLA, events);
+    }
+
+    [Fact]
+    public void HitFXSquashesWithAnImpactSoundByForceAndPlaysMetalForUntaggedHits()
+    {
+        World.Start();
+        World.Audio("impact", "metal");
+        var fx = World.Add<HitFX>("Bumper");
+        fx.gameObject.AddComponent<BoxCollider2D>();
+        fx.angleParent = World.Point("BumperScale");
+        fx.angleChildren = World.Point("BumperLook");
+        fx.angleParent.parent = fx.transform;
+        fx.angleChildren.parent = fx.angleParent;
+        fx.curves = World.Bounce();
+        fx.speed = 2;
+        fx.targetTag = "Player";
+        fx.relativeToImpactForce = true;
+        Host.Run(0.6f);
+        var body = World.Body(-1.5f, 0);
+        body.velocity = new Vector2(5, 0);
+        Host.Run(0.25f);
+        Assert.NotEqual(1, fx.angleParent.localScale.x);
+        Host.Run(0.5f);
+        Assert.Equal(1, fx.angleParent.localScale.x);
+
+        var rock = World.Add<Rigidbody2D>("Rock", 1.5f, 0);
+        rock.gameObject.AddComponent<CircleCollider2D>();
+        rock.velocity = new Vector2(-10, 0);
+        Host.Run(0.1f);
+        World.Printed("sound impact 0.56", "sound metal 0.29");
+    }
+}

@@ -29,4 +29,55 @@ public class EventObjectTests
         Assert.Equal(0, fade.fade.material.color.a);
         Assert.False(fade.fade.enabled);
     }
+
+    [Fact]
+    public void EachObjectActsOnTheEventChosenForIt()
+    {
+        World.Start();
+        var alpha = World.Add<AlphaEvent>("Alpha");
+        alpha.fade = alpha.gameObject.AddComponent<Renderer>();
+        alpha.fadeInTrigger = EventTypes.COME;
+        alpha.fadeSpeed = 2;
+        var bounce = World.Add<HitFXevent>("Bounce");
+        bounce.curves = World.Bounce();
+        bounce.speed = 2;
+        bounce.eventTrigger = EventTypes.COME;
+        bounce.endEvent = EventTypes.FADE_COMPLETED;
+        var slide = World.Add<TranslateEvent>("Slide", 1, 0);
+        slide.deslocation = new Vector3(0, 5, 0);
+        slide.eventTrigger = EventTypes.COME;
+        var toggle = World.Add<AtivatorEvent>("Toggle");
+        toggle.eventOn = EventTypes.COME;
+        toggle.eventOff = EventTypes.HIT;
+        var gone = World.Add<DestroyEvent>("Gone");
+        gone.destroyEvent = EventTypes.COME;
+        var physics = World.Add<ChangePhysicsEvent>("Physics");
+        physics.worldMaterial = new PhysicMaterial();
+        physics.friction = 0.2f;
+        physics.eventTrigger = EventTypes.COME;
+        Host.Frame(1 / 60f);
+        toggle.gameObject.SetActive(false);
+        var ended = false;
+        GameGUI.GAME_EVENT += e => ended |= e == EventTypes.FADE_COMPLETED;
+
+        GameGUI.GAME_EVENT(EventTypes.COME);
+        Host.Frame(1 / 60f);
+        Assert.True(alpha.fade.enabled && toggle.gameObject.activeSelf);
+        Assert.True(gone == null);
+        Assert.Equal(0.2f, physics.worldMaterial.dynamicFriction);
+        Assert.Equal(0.2f, physics.worldMaterial.staticFriction);
+        Assert.Equal(1, alpha.transform.localScale.x);
+        Host.Run(0.25f);
+        Assert.InRange(slide.transform.position.y, 1, 4);
+        Assert.NotEqual(1, bounce.transform.localScale.x);
+
+        Host.Run(0.7f);
+        Assert.InRange(slide.transform.position.y, 0, 5 * 2 / 60f);
+        Assert.Equal(1, bounce.transform.localScale.x);
+        Assert.True(ended);
+        Assert.Equal(0, alpha.transform.localScale.x);
+        Assert.False(alpha.fade.enabled);
+        GameGUI.GAME_EVENT(EventTypes.HIT);
+        Assert.False(toggle.gameObject.activeSelf);
+    }
 }

@@ -97,7 +97,7 @@ public class LevelTests
     public void TheOpenExitShowsItselfThenTakesTheBodyAndEndsTheLevel()
     {
         World.Load("Level1");
-        while (World.Count("event ABRE_TAMPA") == 0) Host.Frame(1 / 60f);
+        for (int frame = 0; frame < 300 && World.Count("event ABRE_TAMPA") == 0; frame++) Host.Frame(1 / 60f);
         Vector3 stopped = Scenes.Body.position;
         Host.Run(0.5f);
         Assert.Equal(stopped, Scenes.Body.position);
