@@ -142,7 +142,6 @@ public static class Scenes
         start.curves = Squash(0.2f);
         start.speed = 2;
         start.particlePop = start.gameObject.AddComponent<ParticleEmitter>();
-        start.canoMask = 1 << canoLayer;
 
         // Two candies on the launch path.
         foreach (Vector2 at in new[] { new Vector2(2.1f, 1.5f), new Vector2(3.5f, 1.8f) })

@@ -72,7 +72,7 @@ namespace UnityEngine
                     if (!m.awake) { m.awake = again = true; Call(m, "Awake", null); }
             }
             foreach (MonoBehaviour m in Scripts(false))
-                if (m.awake && !m.started && m.enabled && m.gameObject.activeInHierarchy) { m.started = true; Call(m, "Start", null); }
+                if (m.awake && !m.started && m.enabled) { m.started = true; Call(m, "Start", null); }
 
             Time.time += deltaTime;
             for (fixedTime += deltaTime; fixedTime >= Time.fixedDeltaTime - 1e-5f; fixedTime -= Time.fixedDeltaTime)
@@ -103,9 +103,8 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Scripts(bool started)
         {
             foreach (GameObject go in objects.ToArray())
-                if (!go.destroyed && go.activeInHierarchy)
-                    foreach (Component c in go.components.ToArray())
-                        if (c is MonoBehaviour m && (!started || m.started && m.enabled && go.activeInHierarchy && !go.destroyed)) yield return m;
+                foreach (Component c in go.components.ToArray())
+                    if (c is MonoBehaviour m && !go.destroyed && go.activeInHierarchy && (!started || m.started && m.enabled)) yield return m;
         }
 
         static void Each(string method)

@@ -20,11 +20,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
 
         /// <summary>The object and its children go at the end of the frame.</summary>
-        public static void Destroy(Object o)
-        {
-            if (o is Component c) o = c.gameObject;
-            Host.destroys.Add((GameObject)o);
-        }
+        public static void Destroy(Object o) => Host.destroys.Add((GameObject)o);
 
         /// <summary>Clones a GameObject with its children and components; references inside the copy point into the copy.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -202,7 +198,6 @@ namespace UnityEngine
         public Vector3 right => rotation * Vector3.right;
         public Vector3 forward => rotation * Vector3.forward;
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public T[] GetComponentsInChildren<T>() where T : Component

@@ -9,7 +9,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, gravityScale = 1, mass = 1, drag, angularDrag = 0.05f;
+        public float angularVelocity, angularDrag = 0.05f;
         public bool isKinematic;
         internal Vector2 force;
         public void AddForce(Vector2 f) => force += f;
@@ -101,7 +101,7 @@ namespace UnityEngine
             {
                 if (!b.isKinematic)
                 {
-                    b.velocity = (b.velocity + (gravity * b.gravityScale + b.force / b.mass) * dt) * (1 / (1 + dt * b.drag));
+                    b.velocity += (gravity + b.force) * dt;
                     b.angularVelocity *= 1 / (1 + dt * b.angularDrag);
                     b.transform.position += (Vector3)(b.velocity * dt);
                     b.transform.rotation = Quaternion.Euler(0, 0, b.angularVelocity * dt) * b.transform.rotation;
