@@ -37,9 +37,7 @@ public class KnockTests
         var body = World.Body();
         World.Add<BoxCollider2D>("Pad", 1.2f, 0).tag = "speedUp";
         body.velocity = new Vector2(5, 0);
-        Host.Frame(1 / 60f);
-        var events = new System.Collections.Generic.List<EventTypes>();
-        GameGUI.GAME_EVENT += events.Add;
+        var events = World.Events(1 / 60f);
         Host.Run(0.05f);
         Assert.Equal(14, body.velocity.magnitude, 3);
         Assert.Contains(EventTypes.MOLA, events);

@@ -1,18 +1,9 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Job 11: spikes, lasers and enemies.</summary>
 public class HazardTests
 {
-    static List<EventTypes> Raised()
-    {
-        Host.Run(0.05f);
-        var events = new List<EventTypes>();
-        GameGUI.GAME_EVENT += events.Add;
-        return events;
-    }
-
     [Fact]
     public void ASpikeHitsAndALaserSwitchesWithItsLightBarsShrinkingAndGrowing()
     {
@@ -26,7 +17,7 @@ public class HazardTests
         laser.luz1 = new GameObject("Light1").transform;
         laser.luz2 = new GameObject("Light2").transform;
         laser.state = true;
-        var events = Raised();
+        var events = World.Events(0.05f);
 
         Host.Run(0.45f);
         Assert.Equal(0.5f, laser.luz1.localScale.x, 1);
@@ -49,7 +40,7 @@ public class HazardTests
         World.Trigger<CircleCollider2D>("powerUpEspinhos", 0, 0);
         World.Trigger<BoxCollider2D>("espinho", 3, 0);
         World.Trigger<BoxCollider2D>("laser", 6, 0);
-        var events = Raised();
+        var events = World.Events(0.05f);
         body.transform.position = new Vector3(3, 0, 0);
         Host.Run(0.1f);
         Assert.DoesNotContain(EventTypes.HIT, events);
@@ -68,7 +59,7 @@ public class HazardTests
         enemy.scale = 0.5f;
         enemy.startTime = Mathf.PI / 2;
         enemy.closeEvent = EventTypes.STOP_TIMER;
-        Raised();
+        Host.Run(0.05f);
         Host.Run(1);
         Vector3 at = enemy.transform.position;
         Assert.Equal(0.5f, System.Math.Abs(at.x - at.y) / System.Math.Sqrt(2), 1);

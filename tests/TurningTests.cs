@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -43,9 +42,7 @@ public class TurningTests
         var body = World.Add<Rigidbody2D>("Plump");
         ExplodePlump.PLUMP = body.transform;
         World.Add<Camera>("Camera").gameObject.AddComponent<CamControl>();
-        Host.Frame(1 / 60f);
-        var events = new List<EventTypes>();
-        GameGUI.GAME_EVENT += events.Add;
+        var events = World.Events(1 / 60f);
 
         body.angularVelocity = 100;
         Host.Run(0.1f);

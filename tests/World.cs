@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -52,11 +53,21 @@ static class World
     public static void Printed(params string[] expected)
     {
         int at = 0;
+        string[] lines = Lines;
         foreach (string line in expected)
         {
-            at = Array.IndexOf(Lines, line, at);
+            at = Array.IndexOf(lines, line, at);
             Assert.True(at >= 0, "not printed in order: " + line);
         }
+    }
+
+    /// <summary>Runs the given seconds, then collects the game events raised from then on.</summary>
+    public static List<EventTypes> Events(float seconds)
+    {
+        Host.Run(seconds);
+        var events = new List<EventTypes>();
+        GameGUI.GAME_EVENT += events.Add;
+        return events;
     }
 
     public static GameObject Find(string name) => Host.objects.First(o => o.name == name);
