@@ -59,8 +59,7 @@ public class HazardTests
         enemy.scale = 0.5f;
         enemy.startTime = Mathf.PI / 2;
         enemy.closeEvent = EventTypes.STOP_TIMER;
-        Host.Run(0.05f);
-        Host.Run(1);
+        Host.Run(1.05f);
         Vector3 at = enemy.transform.position;
         Assert.Equal(0.5f, System.Math.Abs(at.x - at.y) / System.Math.Sqrt(2), 1);
 
