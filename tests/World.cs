@@ -85,10 +85,7 @@ static class World
     public static AudioManager Audio(params string[] ids)
     {
         var manager = Add<AudioManager>("AudioManager");
-        manager.audioClips = Array.ConvertAll(ids, id => new AudioManagerClip
-        {
-            id = id, clip = new AudioClip { name = id, length = 1 }, audioType = id == "music" ? AudioType.Music : AudioType.FX
-        });
+        manager.audioClips = Scenes.Clips(ids);
         return manager;
     }
 

@@ -99,16 +99,19 @@ public static class Scenes
         }
     }
 
+    /// <summary>AudioManager's clips by id: "music" is the music, the others are effects.</summary>
+    public static AudioManagerClip[] Clips(params string[] ids) => ids.Select(id => new AudioManagerClip
+    {
+        id = id, clip = new AudioClip { name = id, length = id == "music" ? 60 : 0.5f }, audioType = id == "music" ? AudioType.Music : AudioType.FX
+    }).ToArray();
+
     static readonly string[] clipIds = { "music", "mola", "mordida", "cano", "coins", "star", "explode", "impact", "metal" };
 
     public static void Level()
     {
         Add<EventPrinter>("Events");
         var audio = Add<AudioManager>("AudioManager");
-        audio.audioClips = clipIds.Select(id => new AudioManagerClip
-        {
-            id = id, clip = new AudioClip { name = id, length = id == "music" ? 60 : 0.5f }, audioType = id == "music" ? AudioType.Music : AudioType.FX
-        }).ToArray();
+        audio.audioClips = Clips(clipIds);
 
         // The body waits, kinematic, in the start pipe at the origin; the pipe points up and right.
         var body = Obj("Plump", 0, 0);

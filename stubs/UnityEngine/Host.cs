@@ -29,12 +29,18 @@ namespace UnityEngine
         /// <summary>Forgets every scene and object and sets time, input and physics back, as a fresh player start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
-            objects.Clear(); destroys.Clear(); invokes.Clear(); scenes.Clear();
+            Unload();
+            destroys.Clear(); scenes.Clear();
             pending = -1;
             Time.time = fixedTime = 0;
             Input.Release(); Input.EndFrame();
-            Physics2D.Reset();
+        }
+
+        /// <summary>Every object of the scene goes, with its Invokes and overlaps.</summary>
+        static void Unload()
+        {
+            foreach (GameObject go in objects) go.destroyed = true;
+            objects.Clear(); invokes.Clear(); Physics2D.Reset();
         }
 
         public static void Print(string line) => Console.WriteLine(line);
@@ -57,8 +63,7 @@ namespace UnityEngine
         {
             if (pending >= 0)
             {
-                foreach (GameObject go in objects) go.destroyed = true;
-                objects.Clear(); invokes.Clear(); Physics2D.Reset();
+                Unload();
                 Application.loadedLevel = pending;
                 Application.loadedLevelName = scenes[pending].name;
                 pending = -1;
