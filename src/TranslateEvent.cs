@@ -46,6 +46,7 @@ public class TranslateEvent : MonoBehaviour {
 			transform.localPosition = Vector3.Lerp(deslocationPosition,startPosition, progress);
 		}
 		else {
+			transform.localPosition = startPosition;
 			
 			if(autoDestroy)				
 				Destroy(this.gameObject);

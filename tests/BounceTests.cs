@@ -12,8 +12,12 @@ public class BounceTests
         var sound = World.Add<OnCollideSound>("body");
         var body = sound.gameObject.AddComponent<Rigidbody2D>();
         sound.gameObject.AddComponent<CircleCollider2D>();
+        // The prefab waits under an inactive parent, so only its clone wakes and plays.
         sound.collisionSoundPrefab = new GameObject("thud");
         sound.collisionSoundPrefab.transform.position = new Vector3(0, 50, 0);
+        sound.collisionSoundPrefab.transform.parent = World.Point("Prefabs");
+        sound.collisionSoundPrefab.transform.parent.gameObject.SetActive(false);
+        sound.collisionSoundPrefab.AddComponent<AudioSource>().clip = new AudioClip { name = "thud", length = 0.3f };
         body.velocity = new Vector2(20, 0);
         Host.Run(0.5f);
 
@@ -25,6 +29,9 @@ public class BounceTests
         Transform spawned = sound.transform.GetChild(0);
         Assert.Equal("thud(Clone)", spawned.name);
         Assert.Equal(wall.transform.position.x + 0.5f, spawned.position.x, 3);
+        Assert.Empty(World.Lines);
+        Host.Frame(Time.fixedDeltaTime);
+        Assert.Equal(new[] { "sound thud 1" }, World.Lines);
     }
 }
 

@@ -72,7 +72,7 @@ public class EventObjectTests
         Assert.NotEqual(1, bounce.transform.localScale.x);
 
         Host.Run(0.7f);
-        Assert.InRange(slide.transform.position.y, 0, 5 * 2 / 60f);
+        Assert.Equal(new Vector3(1, 0, 0), slide.transform.position);
         Assert.Equal(1, bounce.transform.localScale.x);
         Assert.True(ended);
         Assert.Equal(0, alpha.transform.localScale.x);

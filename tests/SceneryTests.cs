@@ -32,10 +32,15 @@ public class SceneryTests
     {
         World.Start();
         Screen.width = 1366;
-        var tile = World.Add<UVtile>("Tile");
-        tile.gameObject.AddComponent<MeshFilter>().mesh = new Mesh { uv = new[] { new Vector2(0, 0), new Vector2(1, 1) } };
-        tile.nTiles = 4;
-        tile.tile = 1;
+        var quad = new Mesh { uv = new[] { new Vector2(0, 0), new Vector2(1, 1) } };
+        var tiles = new UVtile[2];
+        for (int i = 0; i < 2; i++)
+        {
+            tiles[i] = World.Add<UVtile>("Tile" + i);
+            tiles[i].gameObject.AddComponent<MeshFilter>().sharedMesh = quad;
+            tiles[i].nTiles = 4;
+            tiles[i].tile = 2 * i;
+        }
         var text = World.Add<TextMesh>("Score");
         World.Add<TextMesh>("Outline").transform.parent = text.transform;
         text.transform.GetChild(0).gameObject.AddComponent<Contorno>();
@@ -52,7 +57,9 @@ public class SceneryTests
         text.text = "12";
         Host.Run(2 / 60f);
 
-        Assert.Equal(new[] { new Vector2(0, 0.25f), new Vector2(1, 0.5f) }, tile.GetComponent<MeshFilter>().mesh.uv);
+        Assert.Equal(new[] { new Vector2(0, 0), new Vector2(1, 0.25f) }, tiles[0].GetComponent<MeshFilter>().mesh.uv);
+        Assert.Equal(new[] { new Vector2(0, 0.5f), new Vector2(1, 0.75f) }, tiles[1].GetComponent<MeshFilter>().mesh.uv);
+        Assert.Equal(new[] { new Vector2(0, 0), new Vector2(1, 1) }, quad.uv);
         Assert.Equal("12", text.transform.GetChild(0).GetComponent<TextMesh>().text);
         Assert.Equal(Vector3.zero, World.Find("Window").transform.position);
         Assert.Equal(0.8f, World.Find("Window").transform.localScale.x);

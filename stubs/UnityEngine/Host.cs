@@ -76,6 +76,8 @@ namespace UnityEngine
                 foreach (MonoBehaviour m in Scripts(false))
                     if (!m.awake) { m.awake = again = true; Call(m, "Awake", null); }
             }
+            foreach (GameObject go in objects.ToArray())
+                if (go.activeInHierarchy) foreach (AudioSource s in go.components.OfType<AudioSource>()) s.Awake();
             foreach (MonoBehaviour m in Scripts(false))
                 if (m.awake && !m.started && m.enabled) { m.started = true; Call(m, "Start", null); }
 

@@ -76,7 +76,18 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        public Mesh mesh;
+        public Mesh sharedMesh;
+        bool ownMesh;
+        /// <summary>The first read gives this filter its own copy of the mesh, uv array included.</summary>
+        public Mesh mesh
+        {
+            get
+            {
+                if (!ownMesh) { sharedMesh = new Mesh { uv = (Vector2[])sharedMesh.uv?.Clone() }; ownMesh = true; }
+                return sharedMesh;
+            }
+            set { sharedMesh = value; ownMesh = true; }
+        }
     }
 
     public class AnimationClip : Object
@@ -107,7 +118,7 @@ namespace UnityEngine
 
     public enum AudioRolloffMode { Logarithmic, Linear }
 
-    /// <summary>No sound device: Play prints "sound CLIP VOLUME"; it plays for the clip's length over pitch, or until Stop while loop is on.</summary>
+    /// <summary>No sound device: Play, and a playOnAwake source with a clip when it wakes, print "sound CLIP VOLUME"; it plays for the clip's length over pitch, or until Stop while loop is on.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -124,5 +135,19 @@ namespace UnityEngine
         }
         public void Stop() => playing = false;
         public bool isPlaying => playing && clip != null && (loop || Time.time - start < clip.length / pitch);
+
+        bool woke;
+        /// <summary>The host calls this when the object is first active in a scene, a clone's too: plays once if playOnAwake and a clip are set.</summary>
+        internal void Awake()
+        {
+            if (!woke && playOnAwake && enabled && clip != null) Play();
+            woke = true;
+        }
+        internal override Component CopyTo(GameObject go)
+        {
+            var source = (AudioSource)base.CopyTo(go);
+            source.woke = false;
+            return source;
+        }
     }
 }
