@@ -126,17 +126,26 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
+        /// <summary>Set once the host has woken it; a clone wakes again.</summary>
+        internal bool awake;
+
+        internal override Component CopyTo(GameObject go)
+        {
+            var b = (Behaviour)base.CopyTo(go);
+            b.awake = false;
+            return b;
+        }
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awake, started;
+        internal bool started;
         public void Invoke(string methodName, float time) => Host.invokes.Add((this, methodName, Time.time + time));
 
         internal override Component CopyTo(GameObject go)
         {
             var m = (MonoBehaviour)base.CopyTo(go);
-            m.awake = m.started = false;
+            m.started = false;
             return m;
         }
     }

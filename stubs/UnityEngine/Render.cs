@@ -136,18 +136,11 @@ namespace UnityEngine
         public void Stop() => playing = false;
         public bool isPlaying => playing && clip != null && (loop || Time.time - start < clip.length / pitch);
 
-        bool woke;
         /// <summary>The host calls this when the object is first active in a scene, a clone's too: plays once if playOnAwake and a clip are set.</summary>
         internal void Awake()
         {
-            if (!woke && playOnAwake && enabled && clip != null) Play();
-            woke = true;
-        }
-        internal override Component CopyTo(GameObject go)
-        {
-            var source = (AudioSource)base.CopyTo(go);
-            source.woke = false;
-            return source;
+            if (!awake && playOnAwake && enabled && clip != null) Play();
+            awake = true;
         }
     }
 }
