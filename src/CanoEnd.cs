@@ -30,6 +30,10 @@ public class CanoEnd : MonoBehaviour {
         GameGUI.GAME_EVENT += EventListener;
     }
 
+    void OnDestroy() {
+        GameGUI.GAME_EVENT -= EventListener;
+    }
+
     void CanoAnimation() {
         // One bounce runs over 1/speed seconds, with the curves summed along their axes.
         timer += Time.deltaTime * speed;

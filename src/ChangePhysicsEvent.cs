@@ -4,19 +4,18 @@ public class ChangePhysicsEvent : MonoBehaviour {
 
     public EventTypes eventTrigger;
 	
-	public PhysicMaterial worldMaterial;
+	public PhysicsMaterial2D worldMaterial;
 	public float friction;
 	
 	/// <summary>
-	/// Only a matching event applies. It changes both frictions on the shared material, so every
+	/// Only a matching event applies. It changes the friction of the shared 2D material, so every
 	/// collider using it is affected.
 	/// </summary>
 	public void EventListener(EventTypes eventType) {
         if (eventType == EventTypes.NONE)
             return;
         if (eventTrigger == eventType) {
-			worldMaterial.dynamicFriction = friction;
-			worldMaterial.staticFriction = friction; 
+			worldMaterial.friction = friction;
         }
     }
 	

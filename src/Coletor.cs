@@ -91,6 +91,7 @@ public class Coletor : MonoBehaviour {
 				noEspinho++;
 				if(!invencible){
 					GameGUI.GAME_EVENT(EventTypes.HIT);
+					enabled = false;
 				}
 			}
 			

@@ -21,4 +21,8 @@ public class DestroyEvent : MonoBehaviour {
 	void Start () {
 		GameGUI.GAME_EVENT += new EventManager( EventListener );
 	}
+	
+	void OnDestroy () {
+		GameGUI.GAME_EVENT -= new EventManager( EventListener );
+	}
 }

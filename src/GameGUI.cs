@@ -81,7 +81,8 @@ public class GameGUI : MonoBehaviour {
 				starNumber++;
 			}
 			
-			PlayerPrefs.SetInt(Application.loadedLevelName,starNumber);
+			if(PlayerPrefs.GetInt(Application.loadedLevelName) < starNumber)
+				PlayerPrefs.SetInt(Application.loadedLevelName,starNumber);
 			
 			// Best scores are stored as time left times ten, truncated; e.g. 37.46 s saves 374.
 			if(PlayerPrefs.GetInt(Application.loadedLevelName+"highscores") < (int)(targetPoints*10)){

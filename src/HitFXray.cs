@@ -71,8 +71,8 @@ public class HitFXray : MonoBehaviour {
 		// Both taps and clicks send a ray forward from the screen point, hitting only layers in
 		// canoMask.
 		if(Input.GetMouseButtonDown(0) || Input.touchCount > 0){
-			// Only iPhone builds read each touch that began; other platforms use the mouse
-			// position.
+			// Only iPhone builds read each touch that began; other platforms use the mouse press
+			// and its position.
 			if(Application.platform == RuntimePlatform.IPhonePlayer){
 				for(int i = 0;i<Input.touchCount;i++){
 
@@ -92,7 +92,7 @@ public class HitFXray : MonoBehaviour {
 						}
 					}
 				}
-			}else{
+			}else if(Input.GetMouseButtonDown(0)){
 
 				Vector3 worldpoint = cam.ScreenToWorldPoint(Input.mousePosition);
 				RaycastHit tiro; 

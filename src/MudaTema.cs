@@ -5,7 +5,7 @@ public class MudaTema : MonoBehaviour {
 	public Texture textura;
 	public Material particula;
 	public Texture texturaParticula;
-	public PhysicMaterial worldMaterial;
+	public PhysicsMaterial2D worldMaterial;
 	public float friction;
 	
 	public Texture bkgTexture;
@@ -15,8 +15,7 @@ public class MudaTema : MonoBehaviour {
 		// These are shared assets, so every object using them takes on the theme.
 		cenario.mainTexture = textura;
 		particula.mainTexture = texturaParticula;
-		worldMaterial.dynamicFriction = friction;
-		worldMaterial.staticFriction = friction;
+		worldMaterial.friction = friction;
 		// The background is optional and changes only if both fields are set. material gives this
 		// renderer its own copy.
 		if(bkg != null && bkgTexture != null){

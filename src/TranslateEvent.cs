@@ -36,6 +36,10 @@ public class TranslateEvent : MonoBehaviour {
 		this.enabled = false;
 	}
 	
+	void OnDestroy () {
+		GameGUI.GAME_EVENT -= new EventManager(EventListener);
+	}
+	
 	// Update is called once per frame
 	void Update () {
 	

@@ -16,6 +16,11 @@ public class Wave : MonoBehaviour {
 		myTransform = transform;
 	}
 	
+	void OnDestroy()
+	{
+		GameGUI.GAME_EVENT -= new EventManager(EventListener);
+	}
+	
 	Transform myTransform;
 	
 	public void EventListener(EventTypes eventType)

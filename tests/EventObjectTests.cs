@@ -46,13 +46,16 @@ public class EventObjectTests
         var slide = World.Add<TranslateEvent>("Slide", 1, 0);
         slide.deslocation = new Vector3(0, 5, 0);
         slide.eventTrigger = EventTypes.COME;
+        var away = World.Add<TranslateEvent>("Away");
+        away.eventTrigger = EventTypes.COME;
+        away.autoDestroy = true;
         var toggle = World.Add<AtivatorEvent>("Toggle");
         toggle.eventOn = EventTypes.COME;
         toggle.eventOff = EventTypes.HIT;
         var gone = World.Add<DestroyEvent>("Gone");
         gone.destroyEvent = EventTypes.COME;
         var physics = World.Add<ChangePhysicsEvent>("Physics");
-        physics.worldMaterial = new PhysicMaterial();
+        physics.worldMaterial = new PhysicsMaterial2D();
         physics.friction = 0.2f;
         physics.eventTrigger = EventTypes.COME;
         Host.Frame(1 / 60f);
@@ -64,8 +67,7 @@ public class EventObjectTests
         Host.Frame(1 / 60f);
         Assert.True(alpha.fade.enabled && toggle.gameObject.activeSelf);
         Assert.True(gone == null);
-        Assert.Equal(0.2f, physics.worldMaterial.dynamicFriction);
-        Assert.Equal(0.2f, physics.worldMaterial.staticFriction);
+        Assert.Equal(0.2f, physics.worldMaterial.friction);
         Assert.Equal(1, alpha.transform.localScale.x);
         Host.Run(0.25f);
         Assert.InRange(slide.transform.position.y, 1, 4);
@@ -73,6 +75,9 @@ public class EventObjectTests
 
         Host.Run(0.7f);
         Assert.Equal(new Vector3(1, 0, 0), slide.transform.position);
+        Assert.True(away == null);
+        Assert.DoesNotContain(away, World.Listeners);
+        Assert.DoesNotContain(gone, World.Listeners);
         Assert.Equal(1, bounce.transform.localScale.x);
         Assert.True(ended);
         Assert.Equal(0, alpha.transform.localScale.x);

@@ -89,6 +89,7 @@ public class LevelTests
         Host.Run(1.5f);
         World.Printed("sound mordida 1", "event SUJA_BOCA", "label Candies: 1/2", "sound mordida 1", "event SUJA_BOCA", "event ABRE_TAMPA", "label Candies: 2/2");
         Assert.Equal(0, World.Found("Candy"));
+        Assert.DoesNotContain(World.Listeners, l => l is Wave);
         Assert.Equal(200, GameGUI.score);
         Assert.Equal(3, PlayerPrefs.GetInt("nbiscoitos"));
     }
@@ -109,6 +110,9 @@ public class LevelTests
         Host.Run(1.5f);
         World.Printed("event ABRE_TAMPA", "event PAUSE", "sound mola 1", "event PAUSE_CLOSED", "sound cano 1", "event STOP_TIMER", "event END_LEVEL");
         Assert.False(Scenes.Body.gameObject.activeSelf);
+        Object.Destroy(World.Find("CanoEnd"));
+        Host.Frame(1 / 60f);
+        Assert.DoesNotContain(World.Listeners, l => l is CanoEnd);
     }
 
     [Fact]
@@ -126,19 +130,20 @@ public class LevelTests
     }
 
     [Theory]
-    [InlineData(1100, 1200, 1)]
-    [InlineData(1300, 1300, 0)]
-    public void EachRankMetAddsAStarAndTheBestScoreIsKeptUnlessBeaten(int saved, int kept, int newShown)
+    [InlineData(1100, 1200, 1, 0, 3)]
+    [InlineData(1300, 1300, 0, 4, 4)]
+    public void EachRankMetAddsAStarAndTheBestScoreAndStarsAreKeptUnlessBeaten(int saved, int kept, int newShown, int savedStars, int stars)
     {
         World.Load("Level1");
         Scenes.Body.gameObject.SetActive(false);
         PlayerPrefs.SetInt("Level1highscores", saved);
+        PlayerPrefs.SetInt("Level1", savedStars);
         Scenes.Gui.rank1 = 100;
         Scenes.Gui.rank2 = 120;
         Scenes.Gui.rank3 = 120.01f;
         GameGUI.GAME_EVENT(EventTypes.END_LEVEL);
         Host.Run(3);
-        Assert.Equal(3, PlayerPrefs.GetInt("Level1"));
+        Assert.Equal(stars, PlayerPrefs.GetInt("Level1"));
         Assert.Equal(0, World.Count("show Star3"));
         Assert.Equal(kept, PlayerPrefs.GetInt("Level1highscores"));
         Assert.Equal(newShown, World.Count("show New"));

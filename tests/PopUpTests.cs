@@ -49,6 +49,7 @@ public class PopUpTests
         button.speed = 2;
         button.audioPop = button.gameObject.AddComponent<AudioSource>();
         button.audioPop.clip = new AudioClip { name = "pop", length = 0.2f };
+        button.audioPop.playOnAwake = false;
         button.guiState = EventTypes.PAUSE;
         button.eventTypeOpen = EventTypes.PAUSE_CLOSED;
         button.eventTypeClose = EventTypes.END_LEVEL;
@@ -63,11 +64,16 @@ public class PopUpTests
         Assert.NotEqual(1, button.angleParent.localScale.x);
         Host.Run(0.4f);
         Assert.Equal(EventTypes.PAUSE, raised);
-        World.Printed("sound pop 1");
+        Assert.Equal(1, World.Count("sound pop 1"));
 
         GameGUI.GAME_EVENT(EventTypes.END_LEVEL);
         Assert.False(button.gameObject.activeSelf || button.angleChildren.renderer.enabled);
         GameGUI.GAME_EVENT(EventTypes.PAUSE_CLOSED);
         Assert.True(button.gameObject.activeSelf && button.angleChildren.renderer.enabled);
+
+        Application.platform = RuntimePlatform.OSXEditor;
+        Input.Press(512, 384);
+        Host.Run(1);
+        Assert.Equal(2, World.Count("sound pop 1"));
     }
 }

@@ -50,7 +50,7 @@ public class SceneryTests
         theme.cenario = new Material();
         theme.particula = new Material();
         theme.textura = new Texture();
-        theme.worldMaterial = new PhysicMaterial();
+        theme.worldMaterial = new PhysicsMaterial2D();
         theme.friction = 0.4f;
         var viewport = World.Add<ViewportManager>("View");
         Camera camera = viewport.gameObject.AddComponent<Camera>();
@@ -65,7 +65,7 @@ public class SceneryTests
         Assert.Equal(0.8f, World.Find("Window").transform.localScale.x);
         Assert.Equal(100 * (1 + (1366 / 768f - 1.3333f) * 0.9f), World.Find("Corner").transform.position.x, 2);
         Assert.Same(theme.textura, theme.cenario.mainTexture);
-        Assert.Equal(0.4f, theme.worldMaterial.staticFriction);
+        Assert.Equal(0.4f, theme.worldMaterial.friction);
         Assert.Same(camera, viewport.CAM);
     }
 

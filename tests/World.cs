@@ -24,6 +24,7 @@ static class World
         GameGUI.LEVEL_STARTED = GameGUI.TIMER_PAUSED = false;
         GameGUI.AUDIO_ON = GameGUI.MUSIC_ON = true;
         GameGUI.score = 0;
+        Application.platform = RuntimePlatform.IPhonePlayer;
         Candy.nCandy = Candy.currentNCandy = 0;
         CamControl.TAMPA = 0;
         Console.SetOut(printed = new StringWriter());
@@ -69,6 +70,9 @@ static class World
         GameGUI.GAME_EVENT += events.Add;
         return events;
     }
+
+    /// <summary>The scripts whose handlers GameGUI.GAME_EVENT holds.</summary>
+    public static object[] Listeners => GameGUI.GAME_EVENT.GetInvocationList().Select(d => d.Target).ToArray();
 
     public static GameObject Find(string name) => Host.objects.First(o => o.name == name);
     public static int Found(string name) => Host.objects.Count(o => o.name == name);

@@ -39,7 +39,7 @@ namespace UnityEngine
         /// <summary>Every object of the scene goes, with its Invokes and overlaps.</summary>
         static void Unload()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects.ToArray()) Destroyed(go);
             objects.Clear(); invokes.Clear(); Physics2D.Reset();
         }
 
@@ -99,9 +99,16 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        /// <summary>OnDestroy runs once for each script of the object that has woken.</summary>
+        static void Destroyed(GameObject go)
+        {
+            foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>()) if (m.awake && !go.destroyed) Call(m, "OnDestroy", null);
+            go.destroyed = true;
+        }
+
         static void Remove(Transform t)
         {
-            t.gameObject.destroyed = true;
+            Destroyed(t.gameObject);
             objects.Remove(t.gameObject);
             t.parent?.children.Remove(t);
             foreach (Transform child in t.children.ToArray()) Remove(child);

@@ -145,9 +145,9 @@ namespace UnityEngine
         public bool isKinematic;
     }
 
-    public class PhysicMaterial : Object
+    public class PhysicsMaterial2D : Object
     {
-        public float dynamicFriction, staticFriction;
+        public float friction;
     }
 
     public class BoxCollider : Behaviour
