@@ -256,8 +256,8 @@ public class CamControl : MonoBehaviour
         Physics2D.gravity = -transform.up * currentGravity;
         if (canControl) {
             target.rigidbody2D.AddForce((Vector2)(-transform.up * 0.1f));
-            // Spinning above 45 degrees per second either way raises fastEvent on every physics step. After
-            // more than 1 second of that total, a 0.8 second pause follows.
+            // Spinning above 45 degrees per second either way raises fastEvent on every physics
+            // step. After more than 1 second of that total, a 0.8 second pause follows.
             if (fastTimer < 0) {
                 if (Mathf.Abs(target.rigidbody2D.angularVelocity) > 45) {
                     GameGUI.GAME_EVENT(fastEvent);

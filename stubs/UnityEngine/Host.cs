@@ -102,7 +102,8 @@ namespace UnityEngine
         /// <summary>OnDestroy runs once for each script of the object that has woken.</summary>
         static void Destroyed(GameObject go)
         {
-            foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>()) if (m.awake && !go.destroyed) Call(m, "OnDestroy", null);
+            if (go.destroyed) return;
+            foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>()) if (m.awake) Call(m, "OnDestroy", null);
             go.destroyed = true;
         }
 
