@@ -211,7 +211,7 @@ public class CamControl : MonoBehaviour
         camRot2.rotation = transform.rotation;
         isIphone = Application.platform != RuntimePlatform.OSXEditor;
         targetZoom = camera.orthographicSize;
-        transform.position = new Vector3(target.position.x, target.position.y, -10); ;
+        transform.position = new Vector3(target.position.x, target.position.y, -10);
         // With help shown, control stays off until HELP_CLOSED. Otherwise, PAUSE_CLOSED reaches
         // this object's own listener and turns control on.
         if (ShowHelpAtStart) {
@@ -255,7 +255,7 @@ public class CamControl : MonoBehaviour
         // gravity.
         Physics2D.gravity = -transform.up * currentGravity;
         if (canControl) {
-            target.rigidbody2D.AddForce((Vector2)(-transform.up * 0.1f));
+            target.rigidbody2D.AddForce(-transform.up * 0.1f);
             // Spinning above 45 degrees per second either way raises fastEvent on every physics
             // step. After more than 1 second of that total, a 0.8 second pause follows.
             if (fastTimer < 0) {

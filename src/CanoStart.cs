@@ -49,7 +49,7 @@ public class CanoStart : MonoBehaviour {
 
         // The finished bounce gives the player control through START and PAUSE_CLOSED.
         if (timer > 1) {
-            timer = 0; ;
+            timer = 0;
             ligado = false;
             GameGUI.GAME_EVENT(EventTypes.START);
             GameGUI.GAME_EVENT(EventTypes.PAUSE_CLOSED);
@@ -61,7 +61,7 @@ public class CanoStart : MonoBehaviour {
         // The isKinematic check makes the launch happen once: at 0.3 into the bounce, at speed 10.
         if (timer > 0.3f && plump.rigidbody2D.isKinematic == true) {
             plump.rigidbody2D.isKinematic = false;
-            plump.rigidbody2D.velocity = (Vector2)(transform.up *10);            
+            plump.rigidbody2D.velocity = transform.up *10;            
             AudioManager.PLAY(transform, "mola", 1);
             particlePop.Emit();
         }

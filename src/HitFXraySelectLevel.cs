@@ -58,7 +58,7 @@ public class HitFXraySelectLevel : MonoBehaviour {
 				if(Application.platform == RuntimePlatform.IPhonePlayer){
 					for (int i = 0; i < Input.touchCount; i++) {
 						if(Input.GetTouch(i).phase == TouchPhase.Began){
-							Vector3 mousePos = cam.ScreenToWorldPoint((Vector3)Input.GetTouch(i).position);
+							Vector3 mousePos = cam.ScreenToWorldPoint(Input.GetTouch(i).position);
 							RaycastHit hit;
 							// Only a ray that hits this pipe's own transform counts. Other pipes
 							// on canoMask handle their own taps.

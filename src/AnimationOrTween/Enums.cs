@@ -77,7 +77,7 @@ public enum AudioType{
 public delegate void EventManager(EventTypes eventType);
 public delegate void SelectLevelButtonHandler();
 public delegate void SetGravityHandler(float force);
-public delegate void FadeMenuHandler(float a);
+public delegate void FadeMenuHandler(float speed);
 public delegate void TimesupHandler();
 public delegate void VolumeAudioHandler(float volume);
 public delegate AudioSource PlayAudioHandler(Transform transf, string id, float volume);
