@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 and 3: volume settings and the sound pool.</summary>
+/// <summary>Volume settings and the sound pool.</summary>
 public class AudioTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: bounce pads and knocks.</summary>
+/// <summary>Bounce pads and knocks.</summary>
 public class BounceTests
 {
     [Fact]

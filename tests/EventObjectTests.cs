@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 16: objects that act on the events chosen for them.</summary>
+/// <summary>Objects that act on the events chosen for them.</summary>
 public class EventObjectTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: faces and the tongue.</summary>
+/// <summary>Faces and the tongue.</summary>
 public class FaceTests
 {
     static UVframe Frames(string name)

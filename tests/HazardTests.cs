@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: spikes, lasers and enemies.</summary>
+/// <summary>Spikes, lasers and enemies.</summary>
 public class HazardTests
 {
     [Fact]

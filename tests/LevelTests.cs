@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs that the example's scenes hold: level select, start, candies, exit, results, buttons, clock, death.</summary>
+/// <summary>What the example's scenes hold: level select, start, candies, exit, results, buttons, clock, death.</summary>
 public class LevelTests
 {
     [Fact]

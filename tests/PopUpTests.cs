@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: pop-up windows and tapped buttons.</summary>
+/// <summary>Pop-up windows and tapped buttons.</summary>
 public class PopUpTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: power-ups.</summary>
+/// <summary>Power-ups.</summary>
 public class PowerUpTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18 and 19: scenery and wind.</summary>
+/// <summary>Scenery and wind.</summary>
 public class SceneryTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: turning the world.</summary>
+/// <summary>Turning the world.</summary>
 public class TurningTests
 {
     static float Angle(Transform t) => (float)(System.Math.Atan2(-t.up.x, t.up.y) * 180 / System.Math.PI);
